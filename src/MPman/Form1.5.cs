@@ -842,6 +842,15 @@ namespace MPman
 
         private void PbSaveLog_Click(object sender, EventArgs e)
         {
+            SaveFileDialog saveFileDialogLog = new SaveFileDialog();
+            saveFileDialogLog.Filter = "Text Documents (*.txt)|*.txt";
+            saveFileDialogLog.FileName = appName + " napló.txt";
+
+            if (saveFileDialogLog.ShowDialog() == DialogResult.OK)
+            {
+                // The same Hungarian code page as the data export.
+                System.IO.File.WriteAllText(saveFileDialogLog.FileName, tbDiary.Text, Encoding.GetEncoding(1250));
+            }
         }
 
         #region view interval
@@ -852,6 +861,11 @@ namespace MPman
         private void ButtShowGraph_Click(object sender, EventArgs e)
         {            
             ShowDataintervalGraph(1, 2,0,99,true);
+            // ZedGraphControl makes its window in its constructor, before it has a parent, and Mono
+            // keeps a hidden control's window off the form; setting the page again moves it onto it.
+            zgcInterval.Parent = null;
+            zgcInterval.Parent = tabData;
+            zgcInterval.BringToFront();
             zgcInterval.Visible = true;            
         }
     }    

@@ -135,9 +135,105 @@ namespace MPman
             AUTOEXEC,
             OPCIÓ_BET_HIBA,
             BT,
-            SZINK
+            SZINK,
+            M1_EID,
+            M2_GET_EVENTS,
+            M3_GET_CONFIG,
+            M4_DST,
+            M5_BRLT,
+            M6_GET_GSM,
+            M7_GET_WU,
+            M8_APN,
+            M9_SID,
+            M10_RE,
+            M11_CMIN,
+            M12_CMAX,
+            M13_MAXERR,
+            M14_CSQ,
+            ADATOK_KÉRDEZÉSE,
+            ADATOK_KÉRDEZÉSE_ELŐTT_AZONOSÍTÓ,
+            ADATTÁROLÁSI_IDŐKÖZ_BEÁLLÍTÁSA,
+            APN_BEÁLLÍTÁSA,
+            APN_KÉRDEZÉSE,
+            AZONOSÍTÓ_BEÁLLÍTÁSA,
+            AZONOSÍTÓ_KÉRDEZÉSE,
+            CH0_LIMITEK_BEÁLLÍTÁSA,
+            CH0_LIMITEK_KÉRDEZÉSE,
+            CH0_LIMITEK_TÖRLÉSE,
+            CH1_LIMITEK_BEÁLLÍTÁSA,
+            CH1_LIMITEK_KÉRDEZÉSE,
+            CH1_LIMITEK_TÖRLÉSE,
+            CH2_LIMITEK_BEÁLLÍTÁSA,
+            CH2_LIMITEK_KÉRDEZÉSE,
+            CH2_LIMITEK_TÖRLÉSE,
+            CMAX_BEÁLLÍTÁSA,
+            CMAX_KÉRDEZÉSE,
+            CMIN_BEÁLLÍTÁSA,
+            CMIN_KÉRDEZÉSE,
+            CONFIG_BEÍRÁS_PROGCSERE_UTÁN,
+            CONFIG_KIOLVASÁS_PROGCSERE_ELŐTT,
+            CONFIG_KÉRDEZÉSE_ELŐTT_AZONOSÍTÓ,
+            CSATORNAKONFIG_BEÁLLÍTÁSA,
+            DST_BEÁLLÍTÁSA,
+            DST_KÉRDEZÉSE,
+            EID_BEÁLLÍTÁSA,
+            ELEMLEMERÜLÉS_KÉRDEZÉSE,
+            ESEMÉNYEK_KÉRDEZÉSE,
+            ESEMÉNYEK_TÖRLÉSE,
+            GET_GSM,
+            GSM_TILTÁSBEÁLLÍTÁS_BEÍRÁSA_PROGCSERE_UTÁN,
+            GSM_TILTÁSBEÁLLÍTÁS_KIOLVASÁS_PROGCSERE_ELŐTT,
+            KAPCSOLAT_FELDERÍTÉSE,
+            KONFIG_KÉRDEZÉSE,
+            LETÖLTÖTT_PROG_OLVASÁSA_1,
+            LETÖLTÖTT_PROG_OLVASÁSA_2,
+            MAXERR_BEÁLLÍTÁSA,
+            MAXERR_KÉRDEZÉSE,
+            MINTAVÉTELEZÉSI_IDŐKÖZ_BEÁLLÍTÁSA,
+            NYOMÁSPARAMÉTEREK_BEÁLLÍTÁSA,
+            PROGLETÖLTÉS,
+            PROGLETÖLTÉS_MEGSZAKÍTÁSA,
+            PROG_INDÍTÁSA,
+            PROG_TÖRLÉSE,
+            ROAMING_BEÁLLÍTÁSA,
+            ROAMING_KÉRDEZÉSE,
+            SET_GSM,
+            SZERVERPARAMÉTEREK_BEÁLLÍTÁSA,
+            SZERVERPARAMÉTEREK_KÉRDEZÉSE,
+            SZERVKAPCSIDŐK_BEÁLLÍTÁSA,
+            SZERVKAPCSIDŐK_KÉRDEZÉSE,
+            SZERVKAPCSIDŐK_TÖRLÉSE,
+            SZERVKAPCSIDŐK_TÖRLÉSE_BEÁLL,
+            SÁVADATSZÁM_BEÁLLÍTÁSA,
+            TIZEDESJEGYEK_KÉRDEZÉSE,
+            TÉRERŐ_KÉRDEZÉSE,
+            ÓRA_SZIKRONIZÁLÁSA,
+            ÖSSZES_LIMIT_BEÁLLÍTÁSA,
+            ÖSSZES_LIMIT_KÉRDEZÉSE
         }
         States cS;
+
+        delegate void DelegateParsing();
+        delegate void DelegateDiary(string msg);
+        delegate void DelegateShowConnected(bool connected);
+
+        /// <summary>
+        /// Character groups that Discard_DisabledChar_InTextBoxText lets into a text box.
+        /// </summary>
+        enum TextTypes
+        {
+            alpha,
+            alphanumeric,
+            unsignedInteger,
+            signedInteger,
+            unsignedFloat,
+            signedFloat
+        }
+
+        /// <summary>
+        /// Carriage return that ends a device command.
+        /// </summary>
+        const string cr = "\r";
 
         bool gpsExistsInStartMsg = false;
 
@@ -206,6 +302,48 @@ namespace MPman
             public int segmentLenghtByte;
             public int fullLineNum;
             public byte[] receivedBytes;
+            /// <summary>
+            /// First address of the segment and the address after its last byte (exclusive).
+            /// </summary>
+            public int segmentStartAddr;
+            public int segmentEndAddr;
+            public byte[] data;
+
+            /// <summary>
+            /// Bytes sent in one download command; tbBufferSize shows and sets it.
+            /// </summary>
+            public static int buffSize = 256;
+
+            /// <summary>
+            /// Byte sum of data[offset .. offset+length): the low 16 bits as lowercase hex, the whole
+            /// sum in csTrace.
+            /// </summary>
+            public string CheckSum(int offset, int length, out int csTrace)
+            {
+                csTrace = 0;
+                for (int i = offset; i < offset + length; i++)
+                    csTrace += data[i];
+                return (csTrace & 0xffff).ToString("x");
+            }
+
+            /// <summary>
+            /// Builds the command that sends up to buffSize bytes from addr, not past the end of the
+            /// segment. False when addr is not inside the segment.
+            /// </summary>
+            public bool SendBytesCmd(int addr, out string cmd, out int csTrace)
+            {
+                cmd = "";
+                csTrace = 0;
+                if (addr < segmentStartAddr || addr >= segmentEndAddr)
+                    return false;
+
+                int offset = addr - segmentStartAddr;
+                int length = Math.Min(buffSize, data.Length - offset);
+                string cs = CheckSum(offset, length, out csTrace);
+                cmd = "<prg><a>" + addr.ToString("x") + "</a><c>" + cs + "</c><t>"
+                    + BitConverter.ToString(data, offset, length).Replace("-", "") + "</t></prg>";
+                return true;
+            }
         }
 
         MSPprogSegment[] mspProgSegments;
@@ -739,7 +877,7 @@ namespace MPman
         {
             tabControl.Visible = false;
 
-            foreach (TabPage page in tabControl.TabPages)
+            foreach (TabPage page in tabControl.TabPages.Cast<TabPage>().ToList())
                 tabControl.TabPages.Remove(page);
 
             if (onlyTabConn)
@@ -835,7 +973,8 @@ namespace MPman
             Setting,
             Storing,
             Reverting,
-            WaitBt
+            WaitBt,
+            further
         }
         Phases CurrentPhase { get; set; }
 
