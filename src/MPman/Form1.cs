@@ -877,6 +877,7 @@ namespace MPman
         {
             tabControl.Visible = false;
 
+            // A copy is walked: removing pages from the collection being walked skips every other one.
             foreach (TabPage page in tabControl.TabPages.Cast<TabPage>().ToList())
                 tabControl.TabPages.Remove(page);
 

@@ -35,13 +35,20 @@ namespace MPman.Tests
                     Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
                 Form = new Form1(args);
                 Form.Load += (s, e) => loaded.Set();
+                Form.Shown += (s, e) => shown = true;
                 Application.Run(Form);
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
             Assert.True(loaded.Wait(30000), "Form1 did not load");
+            Wait(() => shown || Application.OpenForms.Cast<Form>().Any(f => f is Login_Dialog_Form1), "Form1 to be shown");
         }
+
+        /// <summary>
+        /// Set once Form_Shown has run (after the login dialog, when there is one).
+        /// </summary>
+        volatile bool shown;
 
         public T Get<T>(string field)
         {
@@ -59,13 +66,39 @@ namespace MPman.Tests
         }
 
         /// <summary>
-        /// Raises the control's Click as a mouse click does, without waiting for the handler
-        /// (it may open a modal dialog).
+        /// Clicks the control on its page, as a user does, without waiting for the handler (it may
+        /// open a modal dialog).
         /// </summary>
         public void Click(string control)
         {
+            WaitIdle();
+            ClickNow(control);
+        }
+
+        /// <summary>
+        /// Clicks at once, even while an exchange with the meter is running.
+        /// </summary>
+        public void ClickNow(string control)
+        {
             Control c = Get<Control>(control);
-            Form.BeginInvoke((Action)(() => Raise(c, "OnClick", EventArgs.Empty)));
+            TabControl tabs = Get<TabControl>("tabControl");
+            Form.BeginInvoke((Action)(() =>
+            {
+                TabPage page = Page(c);
+                if (page != null && tabs.TabPages.Contains(page))
+                    tabs.SelectedTab = page;
+                if (c is Button)
+                    ((Button)c).PerformClick();
+                else
+                    Raise(c, "OnClick", EventArgs.Empty);
+            }));
+        }
+
+        static TabPage Page(Control c)
+        {
+            while (c != null && !(c is TabPage))
+                c = c.Parent;
+            return (TabPage)c;
         }
 
         public static void Raise(Control c, string method, EventArgs e)
@@ -89,8 +122,16 @@ namespace MPman.Tests
             });
         }
 
+        public void Check(string checkBox, bool value)
+        {
+            WaitIdle();
+            CheckBox c = Get<CheckBox>(checkBox);
+            Ui(() => c.Checked = value);
+        }
+
         public void SetText(string control, string text)
         {
+            WaitIdle();
             Control c = Get<Control>(control);
             Ui(() => c.Text = text);
         }
@@ -111,9 +152,32 @@ namespace MPman.Tests
             DateTime until = DateTime.Now.AddSeconds(seconds);
             while (!Ui(condition))
             {
-                Assert.True(DateTime.Now < until, "timed out waiting for " + what);
+                if (DateTime.Now > until)
+                {
+                    string diary = Diary;
+                    Assert.Fail("timed out waiting for " + what + "; the diary ends:\n" + diary.Substring(Math.Max(0, diary.Length - 3000)));
+                }
                 Thread.Sleep(50);
             }
+        }
+
+        /// <summary>
+        /// Waits until no exchange with the meter runs: the pages are enabled, the answer timer
+        /// stopped and the diary quiet.
+        /// </summary>
+        public void WaitIdle()
+        {
+            System.Timers.Timer answer = Get<System.Timers.Timer>("tmrAnsw");
+            TabControl tabs = Get<TabControl>("tabControl");
+            TextBox diary = Get<TextBox>("tbDiary");
+            int length = -1, quiet = 0;
+            Wait(() =>
+            {
+                bool idle = tabs.Enabled && !answer.Enabled && diary.TextLength == length;
+                length = diary.TextLength;
+                quiet = idle ? quiet + 1 : 0;
+                return quiet >= 4;
+            }, "the program to be idle");
         }
 
         /// <summary>
@@ -124,6 +188,7 @@ namespace MPman.Tests
             CheckBox cbAsync = Get<CheckBox>("cbAsync");
             CheckBox discover = Get<CheckBox>("cbDiscoverDevices");
             ListBox devices = Get<ListBox>("lbDevices");
+            Wait(() => shown, "Form1 to be shown");
             Ui(() => cbAsync.Checked = async);
             Ui(() => discover.Checked = true);
             Wait(() => devices.Items.Count > 0, "the meter list");
@@ -140,7 +205,7 @@ namespace MPman.Tests
             Form box = OpenForm("MessageBoxForm");
             string text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
             Button[] buttons = (Button[])box.GetType().GetField("buttons", Any).GetValue(box);
-            Ui(() => buttons.First(b => b != null && b.DialogResult == answer).PerformClick());
+            Ui(() => buttons.First(b => b != null && b.Text.Replace("&", "") == answer.ToString()).PerformClick());
             return text;
         }
 
@@ -171,7 +236,14 @@ namespace MPman.Tests
         {
             try
             {
-                Form.BeginInvoke((Action)(() => Application.ExitThread()));
+                WaitIdle();
+                Get<System.Timers.Timer>("tmrAnsw").Stop();
+                Form.BeginInvoke((Action)(() =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList())
+                        open.Close();
+                    Application.ExitThread();
+                }));
                 ui.Join(10000);
             }
             catch (Exception)
