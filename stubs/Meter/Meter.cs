@@ -89,6 +89,12 @@ namespace MeterStandIn
             DateTime now = DateTime.Now;
             Commissioned = new DateTime(now.Year, now.Month, now.Day).AddDays(-7);
             gpsReadAt = now.AddMinutes(-30);
+            Dst = true;
+            Apn = new string[] { "internet", "", "" };
+            Server = new string[] { "server.example", "8080" };
+            Cmin = 60;
+            Cmax = 1440;
+            MaxErr = 3;
             FactorySettings();
             LogEvent(Commissioned, 0, 0, 1);
 
@@ -99,7 +105,8 @@ namespace MeterStandIn
         }
 
         /// <summary>
-        /// Configuration, limits, GSM and windows as they leave the factory (and after a firmware swap).
+        /// Configuration, limits, GSM and windows as they leave the factory; a firmware swap sets
+        /// them back to these.
         /// </summary>
         void FactorySettings()
         {
@@ -113,14 +120,7 @@ namespace MeterStandIn
                 new Channel { Unit = "bar", DecDigits = 2 },
                 new Channel { Unit = "C", DecDigits = 1 }
             };
-            Dst = true;
             Gsm = true;
-            Roaming = false;
-            Apn = new string[] { "internet", "", "" };
-            Server = new string[] { "server.example", "8080" };
-            Cmin = 60;
-            Cmax = 1440;
-            MaxErr = 3;
             Windows = new SortedDictionary<int, KeyValuePair<string, int>>();
             Windows[1] = new KeyValuePair<string, int>("08:00", 86400);
         }
@@ -192,7 +192,7 @@ namespace MeterStandIn
                                 Connections++;
                                 LogEvent(Clock, 8, 0, 0);
                             }
-                            reply = Handle(cmd);
+                            reply = HandleLine(cmd);
                         }
                         Send(stream, reply);
                     }
@@ -238,6 +238,12 @@ namespace MeterStandIn
         /// Handles every element of one command line in order and joins their replies.
         /// </summary>
         public string Handle(string line)
+        {
+            lock (sync)
+                return HandleLine(line);
+        }
+
+        string HandleLine(string line)
         {
             StringBuilder reply = new StringBuilder();
             int pos = 0;

@@ -45,7 +45,7 @@ namespace MPman.Tests
             DataTable read;
 
             Assert.False(KJCommon.CopyTxtToDataTable(out read, Path.Combine(dir, "nincs.txt"), ";", out msg));
-            Assert.Equal(0, read.Columns.Count);
+            Assert.Empty(read.Columns);
 
             Assert.False(KJCommon.SaveDataTableToTxt(new DataTable(), dir, "ures.txt", ";", false, out msg));
             Assert.Contains(" - HIBA: ", msg);
