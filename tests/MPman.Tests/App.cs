@@ -24,9 +24,9 @@ namespace MPman.Tests
         public Form1 Form { get; private set; }
         readonly Thread ui;
 
-        public App(string[] args, string dev = "0150", string culture = null)
+        public App(string[] args, string culture = null)
         {
-            Meter = new Meter(0, "12345", dev);
+            Meter = new Meter(0);
             Environment.SetEnvironmentVariable("BLUETOOTH_STANDIN", "12345=127.0.0.1:" + Meter.Port);
             ManualResetEventSlim loaded = new ManualResetEventSlim();
             ui = new Thread(() =>

@@ -107,9 +107,9 @@ namespace MPman.Tests
                 Assert.Equal("60", app.Text("tbCmin"));
                 Assert.Equal("1440", app.Text("tbCmax"));
                 Assert.Equal("3", app.Text("tbMaxErr"));
-                int dbm = int.Parse(app.Text("tbCsq"));
-                Assert.InRange(dbm, -113, -51);
-                Assert.Equal(1, dbm % 2 == 0 ? 0 : 1);
+                int csq = (int.Parse(app.Text("tbCsq")) + 113) / 2;
+                Assert.Equal(app.Text("tbCsq"), (-113 + 2 * csq).ToString());
+                Assert.InRange(csq, 0, 31);
                 Assert.Equal("2024.01.15. 10:00", app.Text("tbCreated"));
             }
         }
