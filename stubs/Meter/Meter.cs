@@ -723,7 +723,7 @@ namespace MeterStandIn
                     if (segments == null || downloaded)
                         return "<prg>error</prg>";
                     paused = false;
-                    return "<a>" + nextAddr.ToString("x") + "</a>";
+                    return NextAddress();
                 case "clear":
                     segments = null;
                     image.Clear();
@@ -750,6 +750,11 @@ namespace MeterStandIn
             if (value.Contains("<t>"))
                 return PrgChunk(value);
             return "<prg>error</prg>";
+        }
+
+        string NextAddress()
+        {
+            return "<a>" + nextAddr.ToString("x") + "</a>";
         }
 
         static int Hex(string s)
@@ -780,7 +785,7 @@ namespace MeterStandIn
             downloaded = false;
             paused = false;
             nextAddr = list[0].Start;
-            return "<a>" + nextAddr.ToString("x") + "</a>";
+            return NextAddress();
         }
 
         string PrgChunk(string value)
@@ -798,23 +803,23 @@ namespace MeterStandIn
             }
             catch (Exception)
             {
-                return "<a>" + nextAddr.ToString("x") + "</a>";
+                return NextAddress();
             }
             Segment seg = segments.FirstOrDefault(g => g.Start <= addr && addr < g.End);
             if (paused || addr != nextAddr || seg == null || addr + bytes.Length > seg.End || ((bytes.Sum(b => b) & 0xffff) != sum))
-                return "<a>" + nextAddr.ToString("x") + "</a>";
+                return NextAddress();
 
             for (int i = 0; i < bytes.Length; i++)
                 image[addr + i] = bytes[i];
             nextAddr = addr + bytes.Length;
             if (nextAddr < seg.End)
-                return "<a>" + nextAddr.ToString("x") + "</a>";
+                return NextAddress();
 
             int idx = segments.IndexOf(seg);
             if (idx + 1 < segments.Count)
             {
                 nextAddr = segments[idx + 1].Start;
-                return "<a>" + nextAddr.ToString("x") + "</a>";
+                return NextAddress();
             }
             downloaded = segments.All(g => (ImageSum(g.Start, g.End - g.Start) & 0xffff) == g.Sum);
             if (!downloaded)
