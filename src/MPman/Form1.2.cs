@@ -532,11 +532,11 @@ namespace MPman
                 tbRtcPC.Text = DateTime.Now.ToString("yyyy.MM.dd. HH:mm:ss");
 
                 tbDataPeriod.Text = XmlElement(recXML, "DataPeriod");
-                ushort savePeriodMinute;
-                if (ushort.TryParse(XmlElement(recXML, "SavePeriod"), out savePeriodMinute))
+                int savePeriodMinute;
+                if (int.TryParse(XmlElement(recXML, "SavePeriod"), out savePeriodMinute))
                 {
                     // SavePeriod comes in seconds and is shown in whole minutes.
-                    savePeriodMinute = (ushort)(savePeriodMinute / 60);
+                    savePeriodMinute = savePeriodMinute / 60;
                     tbSavePeriodMinute.Text = savePeriodMinute.ToString();
                 }
                 tbSaveData.Text = XmlElement(recXML, "SaveData");

@@ -163,6 +163,8 @@ namespace MPman
 
                 }
 
+                // The reply is complete, so the answer timer must not parse it again later.
+                tmrAnsw.Stop();
                 // Parsing runs only after the loop ends, on the whole of sbReceived. Any exception
                 // is written to the diary and not rethrown, so the caller cannot tell that the
                 // command failed.

@@ -180,6 +180,8 @@ namespace MPman
                 CurrentState = States.M1_EID;
 
                 NetworkStream ns = btClient.GetStream();
+                // The last reply of an earlier link must not prefix this link's first reply.
+                ClearSbReceived();
                 // A single asynchronous read is started into rBuff. Any further reads depend on
                 // ReadCallback, with the stream passed as the state.
                 ns.BeginRead(rBuff, 0, rBuff.Length, new AsyncCallback(ReadCallback), ns);
@@ -372,7 +374,7 @@ namespace MPman
         }
         private void PbSetPressParams_Click(object sender, EventArgs e)
         {
-            CurrentState = States.NYOMÁSPARAMÉTEREK_BEÁLLÍTÁSA;
+            CurrentState = States.CSATORNAKONFIG_BEÁLLÍTÁSA;
            
             StringBuilder sb = new StringBuilder();
             sb.Append("<SetConfig><A>");

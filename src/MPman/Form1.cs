@@ -831,6 +831,9 @@ namespace MPman
             paneDataInterval.Y2Axis.Scale.Align = AlignP.Inside;
             paneDataInterval.Y2Axis.Scale.Min = 0;
             zgcInterval.ZoomEvent += new ZedGraphControl.ZoomEventHandler(ZgcInterval_ZoomEvent);
+            // ZedGraph draws the drag-zoom frame through gdi32, which Mono lacks; the wheel still zooms.
+            if (Type.GetType("Mono.Runtime") != null)
+                zgcInterval.ZoomButtons = zgcInterval.ZoomButtons2 = MouseButtons.None;
         }
 
         /// <summary>

@@ -86,6 +86,7 @@ namespace MPman.Tests
             using (App app = new App(new[] { "mpadmin" }))
             {
                 app.Connect(async);
+                Assert.False(app.Get<System.Timers.Timer>("tmrAnsw").Enabled);
                 Assert.Contains("KAPCSOLÓDVA!", app.Diary);
                 Assert.True(app.Ui(() => app.Get<Label>("labelConnected").Visible));
                 Assert.Equal("12345", app.Text("tbEID"));
@@ -120,11 +121,20 @@ namespace MPman.Tests
             using (App app = new App(new[] { "mpadmin" }))
             {
                 app.Connect();
+                app.Click("pbGetSN");
                 app.Click("labelConnected");
                 app.Wait(() => app.Get<Label>("labelDisconnected").Visible, "the disconnected view");
                 TabControl tabs = app.Get<TabControl>("tabControl");
                 Assert.Equal(new[] { app.Get<TabPage>("tabConn") }, app.Ui(() => tabs.TabPages.Cast<TabPage>().ToArray()));
                 Assert.Equal(0, app.Ui(() => app.Get<ListBox>("lbDevices").Items.Count));
+
+                using (MeterStandIn.Meter second = new MeterStandIn.Meter(0, "23456"))
+                {
+                    Environment.SetEnvironmentVariable("BLUETOOTH_STANDIN", "23456=127.0.0.1:" + second.Port);
+                    app.SetText("tbCsq", "");
+                    app.Connect();
+                    Assert.Equal("23456", app.Text("tbEID"));
+                }
             }
         }
 
@@ -223,9 +233,9 @@ namespace MPman.Tests
             using (App app = new App(new[] { "mpadmin" }))
             {
                 app.Connect();
-                app.SetText("tbSavePeriodMinute", "30");
+                app.SetText("tbSavePeriodMinute", "1200");
                 app.Click("pbSetSavePeriod");
-                app.Wait(() => app.Meter.SavePeriod == 1800, "the save period");
+                app.Wait(() => app.Meter.SavePeriod == 72000, "the save period");
                 app.SetText("tbDataPeriod", "120");
                 app.Click("pbSetDataPeriod");
                 app.Wait(() => app.Meter.DataPeriod == 120, "the data period");
@@ -239,7 +249,7 @@ namespace MPman.Tests
                 app.SetText("tbSavePeriodMinute", "");
                 app.SetText("tbDataPeriod", "");
                 app.Click("pbGetSavePeriod");
-                app.Wait(() => app.Get<TextBox>("tbSavePeriodMinute").Text == "30" && app.Get<TextBox>("tbDataPeriod").Text == "120", "the periods read back");
+                app.Wait(() => app.Get<TextBox>("tbSavePeriodMinute").Text == "1200" && app.Get<TextBox>("tbDataPeriod").Text == "120", "the periods read back");
                 Assert.Equal("20", app.Text("tbSaveData"));
             }
         }
@@ -310,12 +320,15 @@ namespace MPman.Tests
                 app.SetText("tbCh0Offset", "-0.25");
                 app.SetText("tbCh1Offset", "");
                 app.Click("pbSetPressParams");
-                app.Wait(() => app.Meter.Channels[0].Unit == "kPa", "the parameters");
+                app.Wait(() => app.Diary.Contains("paraméterek eltárolva"), "the parameters stored");
+                Assert.Equal("kPa", app.Meter.Channels[0].Unit);
                 Assert.Equal(new[] { 12.5, 20 }, app.Meter.Range);
                 Assert.Equal(3, app.Meter.Channels[1].DecDigits);
                 Assert.Equal(-0.25, app.Meter.Channels[0].Offset);
 
                 app.SetText("cbCh0Unit", "");
+                app.Click("pbSetPressParams");
+                app.Wait(() => app.Diary.Contains("NEM LETT TÁROLVA, HIBA VAN A BEÍRT ÉRTÉKEKNÉL!"), "the refusal");
                 app.Click("pbGetPressParams");
                 app.Wait(() => app.Get<ComboBox>("cbCh0Unit").Text == "kPa", "the parameters read back");
                 Assert.Equal("12.5", app.Text("tbCh0Range"));
