@@ -52,6 +52,7 @@ namespace KJlibrary
 
             StringBuilder row = new StringBuilder();
             StringBuilder message = new StringBuilder("'" + fileName + "'");
+            StreamWriter writer = null;
             try
             {
                 if (!Directory.Exists(subDirectory))
@@ -59,9 +60,10 @@ namespace KJlibrary
                     Directory.CreateDirectory(subDirectory);
                 }
 
-                // Every call writes both header lines, so in append mode they are written again
-                // after the existing content.
-                StreamWriter writer = new StreamWriter(subDirectory + "\\" + fileName, append);
+                // The two header lines are written only when the file starts here: appending to
+                // a non-empty file adds the rows alone.
+                bool header = !append || !File.Exists(subDirectory + "\\" + fileName) || new FileInfo(subDirectory + "\\" + fileName).Length == 0;
+                writer = new StreamWriter(subDirectory + "\\" + fileName, append);
                 foreach (DataColumn col in dT.Columns)
                 {
                     row.Append(col.ColumnName + delimiter);
@@ -69,7 +71,7 @@ namespace KJlibrary
                 // Drops the trailing delimiter. With no columns and a non-empty delimiter this
                 // throws, which ends up in msg and returns false.
                 row.Remove(row.Length - delimiter.Length, delimiter.Length);
-                writer.Write(row.ToString() + "\r\n");
+                if (header) writer.Write(row.ToString() + "\r\n");
 
                 row.Remove(0, row.Length);
                 foreach (DataColumn col in dT.Columns)
@@ -79,7 +81,7 @@ namespace KJlibrary
                     row.Append(col.DataType.ToString() + delimiter);
                 }
                 row.Remove(row.Length - delimiter.Length, delimiter.Length);
-                writer.Write(row.ToString() + "\r\n");
+                if (header) writer.Write(row.ToString() + "\r\n");
 
                 foreach (DataRow r in dT.Rows)
                 {
@@ -102,6 +104,7 @@ namespace KJlibrary
             catch (Exception errMsg)
             {
                 message.Append(" - HIBA: " + errMsg.ToString());
+                if (writer != null) writer.Dispose();
             }
 
             if (result) message.Append(" - Tárolás sikeres");
@@ -148,9 +151,12 @@ namespace KJlibrary
                             object[] row = new object[dT.Columns.Count];
                             foreach (DataColumn c in dT.Columns)
                             {
-                                if (c.DataType == typeof(double)) row[c.Ordinal] = Convert.ToDouble(rowData[c.Ordinal]);
+                                // An empty field is a saved null; a string column keeps it as "".
+                                if (rowData[c.Ordinal].Length == 0 && c.DataType != typeof(string)) row[c.Ordinal] = DBNull.Value;
+                                else if (c.DataType == typeof(double)) row[c.Ordinal] = Convert.ToDouble(rowData[c.Ordinal]);
                                 else if (c.DataType == typeof(DateTime)) row[c.Ordinal] = Convert.ToDateTime(rowData[c.Ordinal]);
                                 else if (c.DataType == typeof(bool)) row[c.Ordinal] = Convert.ToBoolean(rowData[c.Ordinal]);
+                                else row[c.Ordinal] = Convert.ChangeType(rowData[c.Ordinal], c.DataType);
                             }
                             dT.Rows.Add(row);
                         }

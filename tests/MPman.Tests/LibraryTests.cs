@@ -38,6 +38,28 @@ namespace MPman.Tests
         }
 
         [Fact]
+        public void Job19_OtherTypesNullsAndAppendedRowsAreReadBack()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("nev", typeof(string));
+            table.Columns.Add("db", typeof(int));
+            table.Columns.Add("p", typeof(double));
+            table.Rows.Add("elso", 7, 1.5);
+            table.Rows.Add("masodik", 8, DBNull.Value);
+            string dir = Path.Combine(Path.GetTempPath(), "mpman-tests", Guid.NewGuid().ToString("N"));
+            string msg;
+
+            Assert.True(KJCommon.SaveDataTableToTxt(table, dir, "tabla.txt", ";", false, out msg), msg);
+            Assert.True(KJCommon.SaveDataTableToTxt(table, dir, "tabla.txt", ";", true, out msg), msg);
+            DataTable read;
+            Assert.True(KJCommon.CopyTxtToDataTable(out read, Path.Combine(dir, "tabla.txt"), ";", out msg), msg);
+
+            Assert.Equal(4, read.Rows.Count);
+            Assert.Equal(new object[] { "elso", 7, 1.5 }, read.Rows[2].ItemArray);
+            Assert.Equal(new object[] { "masodik", 8, DBNull.Value }, read.Rows[3].ItemArray);
+        }
+
+        [Fact]
         public void Job19_FailuresAreReportedNotThrown()
         {
             string dir = Path.Combine(Path.GetTempPath(), "mpman-tests", Guid.NewGuid().ToString("N"));
