@@ -316,10 +316,10 @@ namespace MPman
                     if (byte.TryParse(csqStr, out csq))
                     {
                         // Signal quality is mapped to dBm as -113 + 2 * csq, so 0 gives -113, 10
-                        // gives -93 and 31 gives -51. If csq does not parse as a byte, the field
-                        // keeps its previous text.
+                        // gives -93 and 31 gives -51; 99 means unknown and leaves the field empty.
+                        // If csq does not parse as a byte, the field keeps its previous text.
                         int csqDbm = -113 + csq * 2;
-                        tbCsq.Text = csqDbm.ToString();
+                        tbCsq.Text = csq == 99 ? "" : csqDbm.ToString();
                     }
                     break;
 
@@ -553,7 +553,7 @@ namespace MPman
 
                 // The alarm and limit fields of a channel are refreshed only for the full config
                 // queries or for that channel's own limit query. Offset, unit and decimal digits
-                // are refreshed every time.
+                // of ch0 and ch1 are refreshed every time; ch2 has no such fields.
                 if (CurrentState == States.M3_GET_CONFIG || CurrentState == States.KONFIG_KÉRDEZÉSE || CurrentState == States.ÖSSZES_LIMIT_KÉRDEZÉSE ||  CurrentState == States.CH0_LIMITEK_KÉRDEZÉSE)
                 {
                     cbCh0LimitEnabled.Checked = XmlElement(ch0, "alarm") == "1";
@@ -811,7 +811,7 @@ namespace MPman
                 // after the DataSet is read again.
                 view.Sort = "dt ASC";
                 // datagridview-ban nem lehet filter-t alkalmazni, mert újraolvastatás miatt a DataView kilépéskor elveszik
-                view.RowFilter = "dt >= #" + dtpDataDtFrom.Value.ToString("yyyy.MM.dd. HH:mm") + "# AND dt <= #" + dtpDataDtTo.Value.ToString("yyyy.MM.dd.HH:mm") + "# ";
+                view.RowFilter = "dt >= #" + dtpDataDtFrom.Value.ToString("yyyy.MM.dd. HH:mm") + "# AND dt <= #" + dtpDataDtTo.Value.ToString("yyyy.MM.dd. HH:mm") + "# ";
                 dataTable = view.ToTable();
 
                 string lastRowDt = "";

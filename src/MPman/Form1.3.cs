@@ -133,10 +133,10 @@ namespace MPman
             catch (Exception ex)
             {
                 Diary("ParseAllEventAndSave() " + ex.ToString());
+                // A partly converted or earlier log is not shown as this reply's result.
+                return "";
             }
 
-            // On a parse error this still returns whatever xmlEvents holds, which may be partly
-            // converted or left over from an earlier load.
             return xmlEvents.InnerXml;
         }
 
@@ -310,6 +310,7 @@ namespace MPman
             bool result = false;
             StringBuilder sbWriteRow = new StringBuilder();
             StringBuilder sbMessage = new StringBuilder("'" + fileName + "'");
+            StreamWriter wr = null;
 
             try
             {
@@ -318,9 +319,8 @@ namespace MPman
                     Directory.CreateDirectory(subDirectory);
                 }
 
-                // The writer is not in a using block; if a write throws, the file stays open until
-                // the writer is finalized.
-                StreamWriter wr = new StreamWriter(subDirectory + "\\" + fileName, append);
+                // If a write throws, the catch below closes the file.
+                wr = new StreamWriter(subDirectory + "\\" + fileName, append);
 
                 foreach (DataColumn header in dT.Columns)
                 {
@@ -328,21 +328,26 @@ namespace MPman
                     {
                         sbWriteRow.Append("ido" + delimiter);
                     }
-                    if (header.ColumnName == "d0") 
+                    else if (header.ColumnName == "d0") 
                     {
                         sbWriteRow.Append("Bemeno nyomas" + delimiter);
                     }
-                    if (header.ColumnName == "d1")
+                    else if (header.ColumnName == "d1")
                     {
                         sbWriteRow.Append("Kimeno nyomas" + delimiter);
                     }
-                    if (header.ColumnName == "d2")
+                    else if (header.ColumnName == "d2")
                     {
                         sbWriteRow.Append("Homerseklet" + delimiter);
                     }
+                    else
+                    {
+                        // Any other column keeps its own name, so the header matches the rows.
+                        sbWriteRow.Append(header.ColumnName + delimiter);
+                    }
                 }
-                // Drops the trailing delimiter. With no matching column headers the builder is
-                // empty and this throws, which the catch turns into a failure message.
+                // Drops the trailing delimiter. With no columns the builder is empty and this
+                // throws, which the catch turns into a failure message.
                 sbWriteRow.Remove(sbWriteRow.Length - delimiter.Length, delimiter.Length); //Remove last column delimiter;
                 wr.Write(sbWriteRow.ToString() + "\r\n");
 
@@ -366,6 +371,7 @@ namespace MPman
             catch (Exception ex)
             {
                 sbMessage.Append("SaveDataToTable() - HIBA: " + ex.ToString());
+                if (wr != null) wr.Dispose();
             }
             if (result == true)
             {
@@ -915,12 +921,20 @@ namespace MPman
             var encoding = Encoding.GetEncoding(1250); // magyar kodolás
             byte[] output = encoding.GetBytes(stOutput);
 
-            FileStream fs = new FileStream(filename, FileMode.Create);
-            BinaryWriter bw = new BinaryWriter(fs, encoding);
-            bw.Write(output, 0, output.Length);
-            bw.Flush();
-            bw.Close();
-            fs.Close();
+            try
+            {
+                FileStream fs = new FileStream(filename, FileMode.Create);
+                BinaryWriter bw = new BinaryWriter(fs, encoding);
+                bw.Write(output, 0, output.Length);
+                bw.Flush();
+                bw.Close();
+                fs.Close();
+            }
+            catch (Exception ex)
+            {
+                Diary("ToCsV() " + ex.ToString());
+                MessageBox.Show("A FILE NEM MENTHETŐ: " + filename);
+            }
         }
         #endregion
 

@@ -138,11 +138,10 @@ namespace MPman
 
                         sbReceived.AppendFormat("{0}", rxStr);
 
-                        // Because the counter is reset before it is incremented, it is always 1 at
-                        // the limit check, so this loop leaves only on "</sum>" or an exception. A
-                        // pollMaxNumAtRead of 1 or less is the one setting where the limit can
-                        // stop it.
-                        pollDataAvailableIdx = 0;
+                        // Reset only when a read brings data, so pollMaxNumAtRead counts
+                        // consecutive empty reads, as in the blocking branch.
+                        if (bytesRead > 0)
+                            pollDataAvailableIdx = 0;
                         if (rxStr.Contains("</sum>"))
                             break;
 
@@ -708,9 +707,9 @@ namespace MPman
         private void Button1_Click(object sender, EventArgs e)
         {
             CurrentState = States.ADATOK_KÉRDEZÉSE;
-            // The "hh" format is a 12-hour clock with no AM/PM marker, so 14:05 and 02:05 are sent
-            // the same way. The trailing space in the format is part of the value sent.
-            CurrentSendCmd = "<SetRtc>" + DateTime.Now.ToString("yyyy.MM.dd. hh:mm:ss ") + "</SetRtc>";
+            // The hour is sent on the 24-hour clock. The trailing space in the format is part of
+            // the value sent.
+            CurrentSendCmd = "<SetRtc>" + DateTime.Now.ToString("yyyy.MM.dd. HH:mm:ss ") + "</SetRtc>";
             SendCmd();
         }
 

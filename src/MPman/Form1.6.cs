@@ -344,7 +344,7 @@ namespace MPman
 
 			// Betűk
 			if (_alphaIsEnabled)
-				if ((key >= 'A') && (key <= 'z'))
+				if ((key >= 'A') && (key <= 'Z') || (key >= 'a') && (key <= 'z'))
 					_acceptKeyPress = true;
 
 			// Számjegyek

@@ -557,7 +557,7 @@ namespace MPman.Tests
             bool ok = new Form1(new string[0]).SaveDataTableToTxt(table, dir, "adat.txt", ";", false, out msg);
             Assert.True(ok, msg);
             Assert.EndsWith(" - Tárolás sikeres", msg);
-            Assert.Equal("ido;Bemeno nyomas;Kimeno nyomas;Homerseklet\r\n2026.12.14. 10:00;1,25;2,5;7,1;1\r\n",
+            Assert.Equal("ido;Bemeno nyomas;Kimeno nyomas;Homerseklet;dig\r\n2026.12.14. 10:00;1,25;2,5;7,1;1\r\n",
                 File.ReadAllText(Path.Combine(dir, "adat.txt")));
         }
     }
