@@ -62,8 +62,9 @@ namespace KJlibrary
 
                 // The two header lines are written only when the file starts here: appending to
                 // a non-empty file adds the rows alone.
-                bool header = !append || !File.Exists(subDirectory + "\\" + fileName) || new FileInfo(subDirectory + "\\" + fileName).Length == 0;
-                writer = new StreamWriter(subDirectory + "\\" + fileName, append);
+                FileInfo file = new FileInfo(subDirectory + "\\" + fileName);
+                bool header = !append || !file.Exists || file.Length == 0;
+                writer = new StreamWriter(file.FullName, append);
                 foreach (DataColumn col in dT.Columns)
                 {
                     row.Append(col.ColumnName + delimiter);
