@@ -345,9 +345,9 @@ namespace MPman
         #region Eid
         private void PbGetSN_Click(object sender, EventArgs e)
         {
-            GEtSN();
+            GetSN();
         }
-        private void GEtSN()
+        private void GetSN()
         {
             CurrentState = States.AZONOSÍTÓ_KÉRDEZÉSE;
             CurrentSendCmd = "<eid></eid>" + cr;            

@@ -674,25 +674,25 @@ namespace MPman
         private string XmlElement(string xml, string tag, int fromIdx, out int elementEndIdx)
         {
             string ret = "";
-            int st = xml.IndexOf("<" + tag + ">", fromIdx);
-            int fv = xml.IndexOf("</" + tag + ">", fromIdx);
+            int start = xml.IndexOf("<" + tag + ">", fromIdx);
+            int end = xml.IndexOf("</" + tag + ">", fromIdx);
 
-            if (st == -1 || fv == -1)
+            if (start == -1 || end == -1)
             {
                 elementEndIdx = -1;
                 return "";
             }
             else
             {
-                st += ("<" + tag + ">").Length;
-                elementEndIdx = fv;
+                start += ("<" + tag + ">").Length;
+                elementEndIdx = end;
 
                 try
                 {
                     // If the closing tag comes before the opening one, the length is negative and
                     // Substring throws. The exception is written to the diary and the method
-                    // returns "" while elementEndIdx stays at fv.
-                    ret = xml.Substring(st, fv - st);
+                    // returns "" while elementEndIdx stays at end.
+                    ret = xml.Substring(start, end - start);
                 }
                 catch (Exception ex)
                 {
@@ -776,14 +776,14 @@ namespace MPman
             StringBuilder sb = new StringBuilder();
             try
             {
-                using (System.IO.StreamReader sw = new System.IO.StreamReader(fileName))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(fileName))
                 {
                     // utolsó sor
-                    while (sw.Peek() >= 0)
+                    while (sr.Peek() >= 0)
                     {
                         // Only the last line is kept. Each new line replaces the builder, and an
                         // empty final line wins over the lines before it.
-                        sb = new StringBuilder(sw.ReadLine());
+                        sb = new StringBuilder(sr.ReadLine());
                     }
                 }
 

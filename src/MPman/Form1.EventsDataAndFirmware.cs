@@ -59,8 +59,8 @@ namespace MPman
                 // log document (further replies, padding) is dropped before loading. With no
                 // closing tag, IndexOf gives -1, the length becomes 11 and the remainder is not
                 // valid XML, so LoadXml throws and the catch below logs it.
-                int xmlDocLenthg = received.ToString().IndexOf("</LogEvents>") + "</LogEvents>".Length;
-                xmlEvents.LoadXml(received.Remove(xmlDocLenthg));
+                int xmlDocLength = received.ToString().IndexOf("</LogEvents>") + "</LogEvents>".Length;
+                xmlEvents.LoadXml(received.Remove(xmlDocLength));
 
                 XmlNodeList node = xmlEvents.SelectNodes("/LogEvents/l");
                 for (int i = 0; i < node.Count; i++)
@@ -596,13 +596,13 @@ namespace MPman
 
         private void ButtBufferSizeOK_Click(object sender, EventArgs e)
         {
-            ushort mspSegmentBuffeSize;
+            ushort mspSegmentBufferSize;
             // Values of 20000 or more, or non-numbers, are rejected and the text box is reset to
             // the current size.
-            if (UInt16.TryParse(tbBufferSize.Text, out mspSegmentBuffeSize)
-                    && mspSegmentBuffeSize < 20000)
+            if (UInt16.TryParse(tbBufferSize.Text, out mspSegmentBufferSize)
+                    && mspSegmentBufferSize < 20000)
             {
-                MSPprogSegment.buffSize = mspSegmentBuffeSize;
+                MSPprogSegment.buffSize = mspSegmentBufferSize;
             }
             else
             {
@@ -1010,7 +1010,7 @@ namespace MPman
 
         }
 
-        private void ButtSetId_Click_2(object sender, EventArgs e)
+        private void ButtSetId_Click(object sender, EventArgs e)
         {
             CurrentState = States.EID_BEÁLLÍTÁSA;
             CurrentSendCmd = "<eid>" + tbEID.Text + "</eid>";

@@ -24,7 +24,7 @@ namespace MPman
             switch (CurrentState)
             {
                 case States.AZONOSÍTÓ_BEÁLLÍTÁSA:
-                    GEtSN();
+                    GetSN();
                     break;
 
                 case States.M8_APN:

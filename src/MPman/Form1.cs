@@ -299,7 +299,7 @@ namespace MPman
         {
             public int idx;
             public int address;
-            public int segmentLenghtByte;
+            public int segmentLengthByte;
             public int fullLineNum;
             public byte[] receivedBytes;
             /// <summary>
@@ -742,7 +742,7 @@ namespace MPman
 
             // Must run before any data query uses maxGetDataIntervalMinute. On failure the
             // 360-minute default stays.
-            ReadLoginXml(out maxGetDataIntervalMinute);
+            ReadConfigXml(out maxGetDataIntervalMinute);
 
             // The data range defaults to today 00:00 through tomorrow 00:00, which covers one full
             // day.
@@ -766,7 +766,7 @@ namespace MPman
         /// out value then keeps whatever was last assigned. With several "pars" elements, the last
         /// one wins.
         /// </summary>
-        private bool ReadLoginXml(out int maxGetDataIntervalMinute)
+        private bool ReadConfigXml(out int maxGetDataIntervalMinute)
         {
             bool rv = true;
             maxGetDataIntervalMinute = 360;
