@@ -304,7 +304,7 @@ namespace MPman
                 CurrentState = States.ADATTÁROLÁSI_IDŐKÖZ_BEÁLLÍTÁSA;
                 // The device receives seconds. For example, 15 minutes is sent as 900, and the
                 // upper bound 1440 is sent as 86400.
-                CurrentSendCmd = "<SetConfig><A><SavePeriod>" + ((int)(spm * 60)).ToString() + "</SavePeriod></A></SetConfig>" + cr;
+                CurrentSendCmd = "<SetConfig><A><SavePeriod>" + (spm * 60).ToString() + "</SavePeriod></A></SetConfig>" + cr;
                 SendCmd();
             }
             else { MessageBox.Show("1 és 1440 közötti számértéket lehet csak beállítani!"); }

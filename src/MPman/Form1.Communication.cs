@@ -26,7 +26,7 @@ namespace MPman
                 // The device expects every command to end in a carriage return. The byte count in
                 // the write below uses the string length, which equals the byte count only while
                 // the command is pure ASCII.
-                string sendCmd = CurrentSendCmd + "\r";
+                string sendCmd = CurrentSendCmd + cr;
 
                 // The phase is set before anything is sent, so any handling of the reply already
                 // sees Phases.further.
@@ -205,7 +205,7 @@ namespace MPman
                 // The timer is started before the write here, unlike the sync path, so that it
                 // also covers a write that never completes.
                 tmrAnsw.Start();
-                string sendCmd = CurrentSendCmd + "\r";
+                string sendCmd = CurrentSendCmd + cr;
 
                 CurrentPhase = Phases.further;
 
@@ -333,15 +333,15 @@ namespace MPman
 
                 if (CurrentState == States.ADATOK_KÉRDEZÉSE)
                 {
-                    // The byte total counts only during a data query. Dividing by 1 leaves the
-                    // value unchanged. The "### ### ###" format groups digits in threes with
-                    // spaces, so 1234567 shows as "1 234 567" and 0 shows as an empty label.
+                    // The byte total counts only during a data query. The "### ### ###" format
+                    // groups digits in threes with spaces, so 1234567 shows as "1 234 567" and 0
+                    // shows as an empty label.
                     sumDataBytes += bytesRead;
                     // Invoke is needed because this runs off the UI thread. It blocks until the
                     // label has been updated.
                     Invoke((MethodInvoker)(
                      () =>
-                         labelKiloBytes.Text = ((sumDataBytes) / 1).ToString("### ### ###")
+                         labelKiloBytes.Text = sumDataBytes.ToString("### ### ###")
                     ));
                 }
 
@@ -731,7 +731,7 @@ namespace MPman
 
                 // Any exception here, such as a missing folder for Eid, replaces the result with
                 // eight hours back from Now().
-                foreach (FileInfo fi in di.GetFiles(appName + " adatok*"))
+                foreach (FileInfo fi in di.GetFiles(appName + dataFileTypeIndicatorString + "*"))
                 {
                     DateTime currDt = DateTime.MinValue;
 
@@ -857,7 +857,7 @@ namespace MPman
                     CurrentState = States.CONFIG_KIOLVASÁS_PROGCSERE_ELŐTT;
                     // Unlike GetConfig, this adds "\r" itself, and SendCmd then adds another, so
                     // this command goes out ending in two carriage returns.
-                    CurrentSendCmd = "<GetConfig></GetConfig>" + "\r";
+                    CurrentSendCmd = "<GetConfig></GetConfig>" + cr;
                     SendCmd();
                 }
                 catch (Exception ex)

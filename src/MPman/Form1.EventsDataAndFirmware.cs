@@ -59,7 +59,7 @@ namespace MPman
                 // log document (further replies, padding) is dropped before loading. With no
                 // closing tag, IndexOf gives -1, the length becomes 11 and the remainder is not
                 // valid XML, so LoadXml throws and the catch below logs it.
-                int xmlDocLength = received.ToString().IndexOf("</LogEvents>") + "</LogEvents>".Length;
+                int xmlDocLength = received.IndexOf("</LogEvents>") + "</LogEvents>".Length;
                 xmlEvents.LoadXml(received.Remove(xmlDocLength));
 
                 XmlNodeList node = xmlEvents.SelectNodes("/LogEvents/l");
@@ -709,7 +709,7 @@ namespace MPman
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string fpath = (openFileDialog1.FileName); //Get file name.
+                string fpath = openFileDialog1.FileName; //Get file name.
                 Diary(" filenév: " + fpath);
 
                 try
@@ -756,7 +756,7 @@ namespace MPman
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string fpath = (openFileDialog1.FileName); //Get file name.
+                string fpath = openFileDialog1.FileName; //Get file name.
                 Diary(" filenév: " + fpath);
 
                 try
@@ -889,7 +889,7 @@ namespace MPman
             SaveFileDialog saveFileDialogKmfToCsv = new SaveFileDialog();
             saveFileDialogKmfToCsv.Filter = "CSV Documents (*.csv)|*.csv";
             // A missing identifier simply leaves the file name as "adatok.csv".
-            saveFileDialogKmfToCsv.FileName = (string.IsNullOrEmpty(Eid) ? "" : Eid).ToString() + "adatok.csv";
+            saveFileDialogKmfToCsv.FileName = (string.IsNullOrEmpty(Eid) ? "" : Eid) + "adatok.csv";
 
             if (saveFileDialogKmfToCsv.ShowDialog() == DialogResult.OK)
             {
@@ -904,14 +904,14 @@ namespace MPman
 
             string sHeaders = "";
             for (int j = 0; j < dGV.Columns.Count; j++)
-                sHeaders = sHeaders.ToString() + Convert.ToString(dGV.Columns[j].HeaderText) + ";";
+                sHeaders = sHeaders + dGV.Columns[j].HeaderText + ";";
             stOutput += sHeaders + "\r\n";
             // Export data.
             for (int i = 0; i < dGV.RowCount - 1; i++)
             {
                 string stLine = "";
                 for (int j = 0; j < dGV.Rows[i].Cells.Count; j++)
-                    stLine = stLine.ToString() + Convert.ToString(dGV.Rows[i].Cells[j].Value) + ";";
+                    stLine = stLine + Convert.ToString(dGV.Rows[i].Cells[j].Value) + ";";
 
                 stOutput += stLine + "\r\n";
             }

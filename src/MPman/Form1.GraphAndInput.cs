@@ -86,7 +86,7 @@ namespace MPman
 				_graphCurve1.Symbol.Fill = new Fill(colorView ? ChannelColor(colIdxForCurve1, false) : Color.Black);
 				
 				paneDataInterval.YAxis.Scale.FontSpec.FontColor = colorView ? ChannelColor(colIdxForCurve1, false) : Color.Black;
-				_graphCurve1.Symbol.Size = (float)4;
+				_graphCurve1.Symbol.Size = 4f;
 				_graphCurve1.Symbol.IsVisible = true;
 				_graphCurve1.Line.IsVisible = true;
 
@@ -95,7 +95,7 @@ namespace MPman
 					LineItem _graphCurve2 = paneDataInterval.AddCurve(p2name, _pointlist_c2, colorView ? ChannelColor(colIdxForCurve2, false) : Color.Black, SymbolType.Plus);
 					_graphCurve2.Symbol.Fill = new Fill(colorView ? ChannelColor(colIdxForCurve2, false) : Color.Black);
 					
-					_graphCurve2.Symbol.Size = (float)4;
+					_graphCurve2.Symbol.Size = 4f;
 					// The second curve uses the right-hand axis so two channels with different
 					// units keep their own scales.
 					_graphCurve2.IsY2Axis = true;
@@ -164,7 +164,7 @@ namespace MPman
 						_color = light ? Color.LightSkyBlue : Color.Blue;
 						break;
 					case 3: //CH4
-						_color = light ? Color.LightSalmon : Color.Salmon;;
+						_color = light ? Color.LightSalmon : Color.Salmon;
 						break;
 				}
 			}

@@ -918,7 +918,7 @@ namespace MPman
                 // come from the grid. If a date does not parse, it stays DateTime.MinValue.
                 DateTime.TryParse(dsDataXML.Tables[0].Rows[0][0].ToString(), out dtFirst);
                 DateTime.TryParse(dsDataXML.Tables[0].Rows[dsDataXML.Tables[0].Rows.Count - 1][0].ToString(), out dtLast);
-                string dataFileName = appName + " adatok - " + Eid + " - " + dtFirst.ToString("yyMMdd_HH") + "-" + dtLast.ToString("yyMMdd_HH") + ".csv";
+                string dataFileName = appName + dataFileTypeIndicatorString + " - " + Eid + " - " + dtFirst.ToString("yyMMdd_HH") + "-" + dtLast.ToString("yyMMdd_HH") + ".csv";
 
                 // The files go to a folder named after the device EID under the application
                 // folder.

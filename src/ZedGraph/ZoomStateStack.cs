@@ -27,7 +27,7 @@ namespace ZedGraph
 			// "deep" copy, calling the copy constructor for each member of the stack
 
 			foreach ( ZoomState state in rhs )
-				Add( new ZoomState( state ) as ZoomState );
+				Add( new ZoomState( state ) );
 		}
 
 		#region ICloneable Members
@@ -126,7 +126,7 @@ namespace ZedGraph
 			// The given object is stored by reference, not copied, so later changes to it are also
 			// seen in the stack.
 			Add( state );
-			return state as ZoomState;
+			return state;
 		}
 
 		/// <summary>
@@ -200,7 +200,7 @@ namespace ZedGraph
 		{
 			// Returns null when empty instead of letting the indexer throw; the state stays on the
 			// stack.
-			get	{ return this.IsEmpty ? null : this[this.Count - 1] as ZoomState; }
+			get	{ return this.IsEmpty ? null : this[this.Count - 1]; }
 		}
 	}
 }
